@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// BossSpawnScript attaches this to the loaded enemy prefab at start.
+/// </summary>
+public class BossScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnDestroy(){
+	}
+}

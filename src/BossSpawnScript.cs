@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class BossSpawnScript : MonoBehaviour {
+	public int BossHealth = 100;
+	// Use this for initialization
+	void Start () {
+		// Reuses the ordinary enemy prefab as the boss and sets its health to 100.
+		GameObject boss = Resources.Load<GameObject>("Enemy_Arm");
+		EnemyScript bossHealth = boss.GetComponent<EnemyScript>();
+		bossHealth.Health=100;
+		boss.AddComponent<BossScript>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
