@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// BossSpawnScript attaches this to the loaded enemy prefab at start.
+/// BossSpawnScript attaches this to its copy of the enemy prefab at start.
 /// </summary>
 public class BossScript : MonoBehaviour {
 	// Use this for initialization

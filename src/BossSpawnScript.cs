@@ -6,6 +6,7 @@ public class BossSpawnScript : MonoBehaviour {
 	void Start () {
 		// Reuses the ordinary enemy prefab as the boss and sets its health to 100.
 		GameObject boss = Resources.Load<GameObject>("Enemy_Arm");
+		boss = (GameObject)Instantiate(boss, transform.position, transform.rotation);
 		EnemyScript bossHealth = boss.GetComponent<EnemyScript>();
 		bossHealth.Health=100;
 		boss.AddComponent<BossScript>();

@@ -15,7 +15,7 @@ public class BounceLeft : MonoBehaviour {
 	/// <summary>
 	/// Without DontRequireReceiver, a target lacking MoveLeft logs an error.
 	/// </summary>
-	void OnCollisionEnter2d(Collision2D coll){
+	void OnCollisionEnter2D(Collision2D coll){
 		Debug.Log("collided");
 		coll.gameObject.SendMessage("MoveLeft");
 	}

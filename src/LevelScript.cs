@@ -23,7 +23,7 @@ public class LevelScript : MonoBehaviour {
 					SpawnEnemy();
 					spawnAccumulator=0;
 				}
-			}else if(GameObject.FindGameObjectsWithTag("Enemy")==null){
+			}else if(GameObject.FindGameObjectsWithTag("Enemy").Length==0){
 				SpawnBoss();
 			}
 		}

@@ -48,4 +48,8 @@ public class PlayerScript : MonoBehaviour {
 	void TakeDamage(){
 		rigidbody2D.AddTorque(HitTorque);
 	}
+	// Sent by the wall (BounceLeft).
+	void MoveLeft(){
+		rigidbody2D.velocity = new Vector2(-Speed, 0);
+	}
 }
