@@ -40,6 +40,7 @@ public static class Game {
 			GameObject player = Body("Player", "Player", .2f);
 			player.AddComponent<PlayerScript>().HitTorque = 30;
 			GameObject level = new GameObject("Level");
+			level.transform.position = new Vector3(0, 3, 0);
 			LevelScript rules = level.AddComponent<LevelScript>();
 			rules.spawnDelay = 2;
 			rules.enemiesBeforeBoss = 3;

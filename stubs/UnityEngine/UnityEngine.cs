@@ -85,7 +85,7 @@ namespace UnityEngine {
 	public class Transform : Component {
 		public Vector3 position;
 		public Quaternion rotation;
-		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localScale = new(1, 1, 1);
 		internal List<Transform> children = new();
 		Transform _parent;
 		public Transform parent { get => _parent; set { _parent = value; value?.children.Add(this); } }
@@ -104,14 +104,14 @@ namespace UnityEngine {
 	public class Collision2D { public GameObject gameObject; }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public class TextMesh : Component { public string text; }
-	public class GUIText : Component { public Material material = new Material(); }
+	public class GUIText : Component { public Material material = new(); }
 	public class Material { public Color color; }
 	public class CharacterController : Component {}
 	public class AnimationState { public float speed = 1; }
 	public class Animation : Component {
 		public string clip;
 		AnimationState state;
-		public AnimationState this[string name] => name == clip ? state ??= new AnimationState() : null;
+		public AnimationState this[string name] => name == clip ? state ??= new() : null;
 	}
 
 	public struct Vector2 {
