@@ -57,7 +57,7 @@ public static class Game {
 		Load();
 		for (string line; Application.isPlaying && (line = Console.ReadLine()) != null;){
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			int frames = 1;
+			int frames;
 			if (words.Length > 0 && int.TryParse(words[0], out frames)) words = words[1..];
 			else frames = 1;
 			for (int i = 0; i < frames && Application.isPlaying; i++){
