@@ -4,11 +4,11 @@ public class BossSpawnScript : MonoBehaviour {
 	public int BossHealth = 100;
 	// Use this for initialization
 	void Start () {
-		// Reuses the ordinary enemy prefab as the boss and sets its health to 100.
+		// Reuses the ordinary enemy prefab as the boss and sets its health to BossHealth.
 		GameObject boss = Resources.Load<GameObject>("Enemy_Arm");
 		boss = (GameObject)Instantiate(boss, transform.position, transform.rotation);
 		EnemyScript bossHealth = boss.GetComponent<EnemyScript>();
-		bossHealth.Health=100;
+		bossHealth.Health=BossHealth;
 		boss.AddComponent<BossScript>();
 	}
 	

@@ -6,7 +6,7 @@ public class EnemyScript : MonoBehaviour {
 	float _timeAccumulator;
 	// Use this for initialization
 	void Start(){
-		_timeAccumulator = Random.Range(0,1);
+		_timeAccumulator = Random.Range(0f,1f);
 		ShowHealth();
 	}
 	// Update is called once per frame

@@ -21,7 +21,6 @@ public class ProjectileScript : MonoBehaviour
     }
     void OnCollisionEnter2D(Collision2D col)
     {
-        col.gameObject.SendMessage("TakeDamage", SendMessageOptions.DontRequireReceiver);
 		// When shots meet, the weaker is destroyed; an equal or stronger one levels up until
 		// MAX_LEVEL.
 		if(col.gameObject.tag.Contains("Projectile")){

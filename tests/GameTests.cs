@@ -64,11 +64,11 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void AShotTouchingThePlayerSpinsItHitTorquePerDamage(){
+	public void AShotTouchingThePlayerSpinsItHitTorqueOnce(){
 		GameObject player = Play();
 		Spawn("ProjectileMover", 0, -.5f);
 		Run(1);
-		Assert.Equal(2*player.GetComponent<PlayerScript>().HitTorque, player.GetComponent<Rigidbody2D>().angularVelocity);
+		Assert.Equal(player.GetComponent<PlayerScript>().HitTorque, player.GetComponent<Rigidbody2D>().angularVelocity);
 	}
 
 	[Fact]
@@ -82,10 +82,12 @@ public class GameTests {
 		Assert.True(All("ProjectileMover").Single().GetComponent<Rigidbody2D>().velocity.x < 0);
 		GameObject shot = Spawn("ProjectileMover", enemy.transform.position.x, -.3f);
 		Run(1);
-		Assert.Equal("1", health.text);
+		Assert.Equal("2", health.text);
 		Assert.DoesNotContain(shot, Engine.live);
-		Spawn("ProjectileMover", enemy.transform.position.x, -.3f);
-		Run(1);
+		for (int i = 0; i < 2; i++){
+			Spawn("ProjectileMover", enemy.transform.position.x, -.3f);
+			Run(1);
+		}
 		Assert.DoesNotContain(enemy, Engine.live);
 	}
 

@@ -48,8 +48,8 @@ namespace UnityEngine {
 		public T GetComponent<T>() where T : Component => parts.OfType<T>().FirstOrDefault();
 		public T GetComponentInChildren<T>() where T : Component =>
 			GetComponent<T>() ?? transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
-		public void SendMessage(string name, SendMessageOptions options = SendMessageOptions.RequireReceiver){
-			if (!Send(name, null) && options == SendMessageOptions.RequireReceiver) Debug.Log("SendMessage "+name+" has no receiver!");
+		public void SendMessage(string name){
+			if (!Send(name, null)) Debug.Log("SendMessage "+name+" has no receiver!");
 		}
 		// Message methods are private: found by name, given the one argument where they take one.
 		internal bool Send(string name, object arg, Component only = null){
@@ -102,7 +102,6 @@ namespace UnityEngine {
 
 	public class CircleCollider2D : Component { public float radius; }
 	public class Collision2D { public GameObject gameObject; }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public class TextMesh : Component { public string text; }
 	public class GUIText : Component { public Material material = new(); }
 	public class Material { public Color color; }
@@ -161,7 +160,7 @@ namespace UnityEngine {
 	public static class Random {
 		static System.Random rng = new System.Random();
 		public static int seed { set { rng = new System.Random(value); } }
-		public static int Range(int min, int max) => rng.Next(min, max);
+		public static float Range(float min, float max) => min+rng.NextSingle()*(max-min);
 		public static Vector2 insideUnitCircle {
 			get {
 				float a = rng.NextSingle()*2*MathF.PI, r = MathF.Sqrt(rng.NextSingle());
