@@ -217,9 +217,10 @@ namespace UnityEngine {
 				g.transform.position+=(Vector3)body.velocity*deltaTime;
 				g.transform.rotation.angle+=body.angularVelocity*deltaTime;
 			}
+			float[] reach = live.Select(Reach).ToArray();
 			HashSet<(GameObject, GameObject)> touching = new();
 			for (int i = 0; i < live.Count; i++) for (int j = i+1; j < live.Count; j++)
-				if (Reach(live[i])+Reach(live[j]) > (live[i].transform.position-live[j].transform.position).magnitude) touching.Add((live[i], live[j]));
+				if (reach[i]+reach[j] > (live[i].transform.position-live[j].transform.position).magnitude) touching.Add((live[i], live[j]));
 			foreach (var (a, b) in touching.Except(contacts).ToList()){
 				a.Send("OnCollisionEnter2D", new Collision2D { gameObject = b });
 				b.Send("OnCollisionEnter2D", new Collision2D { gameObject = a });
