@@ -28,7 +28,7 @@ public class EnemyScript : MonoBehaviour {
 		position+=velocity.normalized*1.5f;
 		Quaternion rotation = Quaternion.LookRotation(Vector3.forward, velocity);
 		GameObject projectilePrefab = (GameObject)Resources.Load("ProjectileMover");
-		Object projectile = Instantiate(projectilePrefab, position, rotation);
+		Instantiate(projectilePrefab, position, rotation);
 
 	}
 	/// <summary>

@@ -12,16 +12,15 @@ public class PlayerScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		fireAccumulator+= Time.deltaTime;;
+		fireAccumulator+= Time.deltaTime;
 		// Holding Space fires at most once per FireDelay; the default 0.1 gives about ten shots a
 		// second.
 		if (Input.GetKey(KeyCode.Space)&&fireAccumulator>FireDelay){
 			GameObject projectilePrefab = (GameObject)Resources.Load("ProjectileMover");
 			// The shot starts half a unit ahead along the ship's facing.
-			Object projectile = Instantiate(projectilePrefab, transform.position+ (transform.up.normalized*.5f), transform.rotation);
+			Instantiate(projectilePrefab, transform.position+ (transform.up.normalized*.5f), transform.rotation);
 			fireAccumulator=0;
 		}
-		CharacterController controller = GetComponent<CharacterController>();
 		// Velocity is set outright; with neither key held it is left unchanged.
 		if (Input.GetKey(KeyCode.W)){
 			//Step Forward

@@ -105,7 +105,6 @@ namespace UnityEngine {
 	public class TextMesh : Component { public string text; }
 	public class GUIText : Component { public Material material = new(); }
 	public class Material { public Color color; }
-	public class CharacterController : Component {}
 	public class AnimationState { public float speed = 1; }
 	public class Animation : Component {
 		public string clip;
