@@ -7,8 +7,7 @@ public class BossSpawnScript : MonoBehaviour {
 		// Reuses the ordinary enemy prefab as the boss and sets its health to BossHealth.
 		GameObject boss = Resources.Load<GameObject>("Enemy_Arm");
 		boss = (GameObject)Instantiate(boss, transform.position, transform.rotation);
-		EnemyScript bossHealth = boss.GetComponent<EnemyScript>();
-		bossHealth.Health=BossHealth;
+		boss.GetComponent<EnemyScript>().Health=BossHealth;
 		boss.AddComponent<BossScript>();
 	}
 	

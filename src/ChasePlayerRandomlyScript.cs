@@ -28,6 +28,6 @@ public class ChasePlayerRandomlyScript : MonoBehaviour {
 		// Within one unit of the player the force is reversed, pushing away.
 		float safeDirection = (velocity.magnitude < SAFE_DISTANCE) ? -1f : 1f;
 		// A random unit vector scatters the heading; the force size stays speed.
-		rigidbody2D.AddForce(((velocity + Random.insideUnitCircle.normalized)).normalized*speed*safeDirection);
+		rigidbody2D.AddForce((velocity + Random.insideUnitCircle.normalized).normalized*speed*safeDirection);
 	}
 }

@@ -4,7 +4,7 @@ public class TextGlowScript : MonoBehaviour {
 	const int MAX_GLOWS = 6;
 	const float GLOW_DELAY = 0.1f;
 	float glowAccumulator;
-	Color colorOffset = new Color((0.1f),(0.1f),(0.1f));
+	Color colorOffset = new Color(0.1f,0.1f,0.1f);
 	int glowCount =3;
 	// Use this for initialization
 	void Start () {
